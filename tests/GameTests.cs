@@ -141,12 +141,12 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void RoundEndsWithTheLeadersBannerOrMoreTimeOnATieThenTheMenu() {
+	public void RoundEndsWithTheLeadersBannerThenTheMenuOrMoreTimeOnATieForTheLead() {
 		Play("20 H1=1", "20 H1=-1", "20 H1=1", "535");
 		Assert.Null(GameObject.Find("GreenWins"));
 		Play("10");
 		Assert.Equal(new[] { true, false, false }, new[] { "GreenWins", "RedWins", "BlueWins" }.Select(b => GameObject.Find(b) != null));
-		Assert.Equal("Time: 9", Shown("Time")); // red and blue are level: by the code's rule the clock gets 10 s more too
+		Assert.Equal("Time: 0", Shown("Time"));
 		Play("40");
 		Assert.NotNull(GameObject.Find("GameMaster"));
 		Play("10");
@@ -155,7 +155,7 @@ public class GameTests {
 		Play("1 Return", "610");
 		Assert.Null(GameObject.Find("GreenWins"));
 		Assert.Equal("Time: 9", Shown("Time"));
-		Play("50");
-		Assert.NotNull(GameObject.Find("Menu"));
+		Play("150");
+		Assert.NotNull(GameObject.Find("GameMaster"));
 	}
 }

@@ -61,9 +61,10 @@ public class GameState : MonoBehaviour {
         if (scores[2] > scores[0] && scores[2] > scores[1]){
             blueWin.SetActive(true);
         }
-        if (scores[0] == scores[1] || scores[0] == scores[2] || scores[1] == scores[2]){
+        if (!greenWin.activeSelf && !redWin.activeSelf && !blueWin.activeSelf){
             timer += 10;
             playing = true;
+            return;
         }
 
         StartCoroutine(BackToMenu());
