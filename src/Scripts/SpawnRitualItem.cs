@@ -37,8 +37,7 @@ public class SpawnRitualItem : MonoBehaviour {
 
     public void RespawnItem( int y_index)
     {
-        Vector2 vector = new Vector2(tableSpawnOrigin.x, tableSpawn_Y[y_index]);
-        GameObject gObject = Instantiate(itemList[Random.Range(0, itemList.Length)], vector, new Quaternion(0, 0, 0, 0)) as GameObject;
+        GameObject gObject = Instantiate(itemList[Random.Range(0, itemList.Length)], new Vector2(tableSpawnOrigin.x, tableSpawn_Y[y_index]), new Quaternion(0, 0, 0, 0)) as GameObject;
         gObject.GetComponent<Item>().index = y_index;
     }
 
